@@ -1,0 +1,16 @@
+using System.Reflection;
+using log4net;
+
+namespace WingChecker.Evaluation
+{
+    public partial class ThisAddIn
+    {
+        private static readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+        private void ThisAddIn_Startup(object sender, System.EventArgs e)
+        { }
+
+        private void ThisAddIn_Shutdown(object sender, System.EventArgs e)
+        { }
+    }
+}
