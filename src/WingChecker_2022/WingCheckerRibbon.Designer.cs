@@ -11,6 +11,12 @@ namespace WingChecker
         internal RibbonGroup WingChecker;
         internal RibbonGroup checkerTools;
         internal RibbonGroup General;
+        internal RibbonButton CreateCheckFileButton;
+        internal RibbonButton EvaluationButton;
+        internal RibbonButton TrimSettingsButton;
+        internal RibbonButton SwitchViewButton;
+        internal RibbonButton PrintButton;
+        internal RibbonButton AboutButton;
 
         protected override void Dispose(bool disposing)
         {

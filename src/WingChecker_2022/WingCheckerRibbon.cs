@@ -122,12 +122,12 @@ namespace WingChecker
 
             if (_evaluationWorksheet.Range["B4"].Value != null)
             {
-                var response = (MessageBoxResult) MessageBox.Show(
+                var response = MessageBox.Show(
                     "This will re-evaluate your measurements and delete all existing data from 'Evaluation' sheet. " + 
                     "\n\nAre you sure you want to continue?",
                     "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 
-                if (response == MessageBoxResult.Yes)
+                if (response == DialogResult.Yes)
                 {
                     _evaluationWorksheet.Unprotect(Constants.WorkbookProtectionPassword);
                     _evaluationWorksheet.Range["A1:DD500"].Clear();
@@ -135,7 +135,7 @@ namespace WingChecker
                              "Clearing data from sheet 'Evaluation'.");
                 }
 
-                if (response == MessageBoxResult.No)
+                if (response == DialogResult.No)
                 {
                     _log.Info("Sheet 'Evaluation' filled but re-evaluate request submitted. " +
                              "User did not agree with clearing data. Exiting.");

@@ -6,12 +6,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using WingChecker.sources.Line;
 using WingChecker.sources.enums;
-using WingChecker.sources.Cell;
 using log4net;
 using WingChecker.sources.constants;
 using Microsoft.Office.Interop.Excel;
-using WingChecker.sources.CellId;
-using WingChecker.sources.sheet;
 
 namespace WingChecker.sources.helpers
 {
@@ -34,8 +31,8 @@ namespace WingChecker.sources.helpers
             _worksheet.Range[rangeString].Interior.Color = Excel.XlRgbColor.rgbWhite;
 
             // Set borders around the range outer border standard border (thin) 
-            _formattingHelper.FormatRange(_worksheet, firstCellPosition, "AV" + _worksheet.Range[firstCellPosition].Row, AddTopBorder: true);
-            _formattingHelper.FormatRange(_worksheet, "A" + _worksheet.Range[lastCellPosition].Row, lastCellPosition, AddTopBorder: true);
+            _formattingHelper.FormatRange(_worksheet, firstCellPosition, "AV" + _worksheet.Range[firstCellPosition].Row, borderWeight: Constants.ThinBorder);
+            _formattingHelper.FormatRange(_worksheet, "A" + _worksheet.Range[lastCellPosition].Row, lastCellPosition, borderWeight: Constants.ThinBorder);
 
             // Add true bottom border of the range
             _worksheet.Range[("A" + _worksheet.Range[lastCellPosition].Row + ":" + lastCellPosition)].Borders[XlBordersIndex.xlEdgeBottom].Weight = Constants.ThickBorder;

@@ -54,7 +54,7 @@ namespace WingChecker.sources.helpers
             return (Worksheet)Globals.ThisAddIn.Application.ActiveWorkbook.Worksheets[sheetName];
         }
 
-        public static string GetExcelColumnName(int columnNumber)
+        public static string GetExcelColumnName(this int columnNumber)
         {
             string columnName = "";
 
@@ -94,23 +94,23 @@ namespace WingChecker.sources.helpers
             }
         }
 
-        public static Range GetShiftedRange(Range range, Worksheet sheet, int shiftRow, int shiftColumn)
+        public static Range GetShiftedRange(this Range range, Worksheet sheet, int shiftRow, int shiftColumn)
         {
             return sheet.Cells[range.Row + shiftRow, range.Column + shiftColumn];
         }
 
-        public static Range GetShiftedRange(string rangeName, Worksheet sheet, int shiftRow, int shiftColumn)
+        public static Range GetShiftedRange(this string rangeName, Worksheet sheet, int shiftRow, int shiftColumn = 0)
         {
             var range = sheet.Range[rangeName];
             return sheet.Cells[range.Row + shiftRow, range.Column + shiftColumn];
         }
 
-        public static string GetShiftedRangeName(string rangeName, Worksheet sheet, int shiftRow, int shiftColumn)
+        public static string GetShiftedRangeName(this string rangeName, Worksheet sheet, int shiftRow, int shiftColumn = 0)
         {
             return GetRangeName(GetShiftedRange(rangeName, sheet, shiftRow, shiftColumn));
         }
 
-        public static string GetRangeName(Range range)
+        public static string GetRangeName(this Range range)
         {
             return GetExcelColumnName(range.Column) + range.Row.ToString();
         }

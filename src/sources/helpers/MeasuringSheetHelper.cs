@@ -47,7 +47,7 @@ namespace WingChecker.sources.helpers
             _log.Info("Adding wing name to 'Measuring' sheet.");
 
             _wingNameRange.Value = wingName;
-            _formattingHelper.FormatRange(_worksheet, _wingNameRange.GetRangeName(), isBold: true, isBordered: false, color: Colors.WingNameColor);
+            _formattingHelper.FormatRange(_worksheet, _wingNameRange.GetRangeName(), makeBold: true, color: Colors.WingNameColor);
             _wingNameRange.EntireRow.RowHeight = 50;
         }
 

@@ -132,7 +132,7 @@ namespace WingChecker.sources.trimmer
             string firstTrimingOptionsRangeName = SheetHelper.GetRangeName(SheetHelper.GetShiftedRange(firstEvaluationRangeName, _evaluationWorksheet, 1, 0));
             string secondTrimingOptionsRangeName = SheetHelper.GetRangeName(SheetHelper.GetShiftedRange(firstEvaluationRangeName, _evaluationWorksheet, 1, 3));
             Range trimingOptions = _evaluationWorksheet.Range[firstTrimingOptionsRangeName + ":" + secondTrimingOptionsRangeName];
-            _formattingHelper.FormatLockedRange(_evaluationWorksheet, firstTrimingOptionsRangeName, secondTrimingOptionsRangeName, mergeRange: true, lastRange: true, borderStyle: Constants.ThinBorder);
+            _formattingHelper.FormatLockedRange(_evaluationWorksheet, firstTrimingOptionsRangeName, secondTrimingOptionsRangeName, false, true, null, Constants.ThinBorder);
 
             //  set validation and auto-suggest list
             List<string> validationOptions = new List<string>();

@@ -6,15 +6,10 @@ using System.Drawing;
 using System.Linq;
 using log4net;
 using Microsoft.Office.Interop.Excel;
-using Word = Microsoft.Office.Interop.Word;
-using WingChecker.sources.configuration;
 using WingChecker.sources.constants;
 using WingChecker.sources.enums;
-using WingChecker.sources.Header;
 using WingChecker.sources.helpers;
 using WingChecker.sources.Line;
-using MessageBox = WingChecker.sources.utils.MessageBox;
-using DWG = WingChecker.sources.helpers.DWG;
 
 #endregion
 

@@ -32,7 +32,7 @@ namespace WingChecker.sources.helpers
             }
         }
 
-        public void FormatLockedRange(Worksheet sheet, string rangeStart, string rangeEnd, bool bold, bool merge, LineData line, XlBorderWeight? borderWeight)
+        public void FormatLockedRange(Worksheet sheet, string rangeStart, string rangeEnd, bool bold, bool merge, LineData line, XlBorderWeight? borderWeight = null)
         {
             sheet.Unprotect(Constants.WorkbookProtectionPassword);
             sheet.Range[$"{rangeStart}:{rangeEnd}"].Locked = false;

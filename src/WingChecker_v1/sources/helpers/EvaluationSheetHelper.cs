@@ -16,10 +16,10 @@ namespace WingChecker.sources.helpers
             string firstOtherLinePosition = string.Empty;
             string lastOtherLinePosition = string.Empty;
 
-            int minRow = _lines.Select(line => line.Row).Min();
-            int maxRow = _lines.Select(line => line.Row).Max();
-            int minColumn = _lines.Select(line => line.Column).Min();
-            int maxColumn = _lines.Select(line => line.Column).Max();
+            int minRow = _lines.Select(line => GetLineRow(line)).Min();
+            int maxRow = _lines.Select(line => GetLineRow(line)).Max();
+            int minColumn = _lines.Select(line => GetLineColumn(line)).Min();
+            int maxColumn = _lines.Select(line => GetLineColumn(line)).Max();
 
             firstOtherLinePosition = SheetHelper.GetExcelColumnName(minColumn) + minRow;
             lastOtherLinePosition = SheetHelper.GetExcelColumnName(maxColumn) + maxRow;

@@ -2,10 +2,8 @@ using Microsoft.Office.Interop.Excel;
 using System;
 using System.Linq;
 using WingChecker.sources.constants;
-using WingChecker.sources.entities;
 using WingChecker.sources.enums;
 using WingChecker.sources.Line;
-using WingChecker.sources.structs;
 using Range = Microsoft.Office.Interop.Excel.Range;
 
 namespace WingChecker.sources.helpers

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace WingChecker.forms
+{
+    public partial class AboutBox : Form
+    {
+    }
+}

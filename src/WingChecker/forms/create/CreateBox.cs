@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace WingChecker.forms.create
+{
+    public partial class CreateBox : Form
+    {
+    }
+}

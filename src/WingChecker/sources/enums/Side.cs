@@ -1,0 +1,8 @@
+namespace WingChecker.sources.enums
+{
+    public enum Side
+    {
+        Left,
+        Right
+    }
+}

@@ -1,0 +1,10 @@
+namespace WingChecker.sources.enums
+{
+    public enum TrimId
+    {
+        ASPlus,
+        AS,
+        DL,
+        SL
+    }
+}
