@@ -1,5 +1,6 @@
 using System.Reflection;
 using log4net;
+using WingChecker.sources.licence;
 
 namespace WingChecker.Evaluation
 {
@@ -8,7 +9,9 @@ namespace WingChecker.Evaluation
         private static readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private void ThisAddIn_Startup(object sender, System.EventArgs e)
-        { }
+        {
+            new LicenceValidator().Validate();
+        }
 
         private void ThisAddIn_Shutdown(object sender, System.EventArgs e)
         { }
