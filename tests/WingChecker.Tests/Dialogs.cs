@@ -22,7 +22,8 @@ namespace WingChecker.Tests
                     foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && handled.Add(f)).ToList())
                     {
                         titles.Add(form.Text);
-                        (respond ?? (f => f.Close()))(form);
+                        // Queued, so that a dialog opened by the response meets this timer again.
+                        form.BeginInvoke(new Action(() => (respond ?? (f => f.Close()))(form)));
                     }
                 };
                 timer.Start();

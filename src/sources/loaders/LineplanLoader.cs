@@ -42,6 +42,7 @@ namespace WingChecker.sources.loaders
             {
                 string text = "Something went wrong while reading source file.";
                 _log.Error(text + " Error: " + e.Message);
+                cleanedWorkbook.Activate();
                 MessageBox.Show(text, "Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 throw e;

@@ -36,6 +36,12 @@ namespace Microsoft.Office.Interop.Excel
 
         private IXLCell First => Worksheet.XL.Cell(Row, Column);
 
+        /// <summary>The style to write: entire columns and rows keep theirs as columns and rows, as in Excel.</summary>
+        private IXLStyle Style =>
+            Row == 1 && LastRow == MaxRow ? Worksheet.XL.Columns(Column, LastColumn).Style
+            : Column == 1 && LastColumn == MaxColumn ? Worksheet.XL.Rows(Row, LastRow).Style
+            : XL.Style;
+
         /// <summary>
         /// ["A1"], ["A1:B2"], ["A:A"]: an address; [cell1, cell2]: the block between two ranges;
         /// [row, column]: a cell counted from this range's top-left cell; [row]: a whole row of this range.
@@ -91,22 +97,22 @@ namespace Microsoft.Office.Interop.Excel
             set => Write(value);
         }
 
-        public Interior Interior => new Interior(XL.Style, First.Style);
+        public Interior Interior => new Interior(Style, First.Style);
 
-        public Font Font => new Font(XL.Style, First.Style);
+        public Font Font => new Font(Style, First.Style);
 
         public Borders Borders => new Borders(XL);
 
         public XlHAlign HorizontalAlignment
         {
-            set => XL.Style.Alignment.Horizontal = value == XlHAlign.xlHAlignRight
+            set => Style.Alignment.Horizontal = value == XlHAlign.xlHAlignRight
                 ? XLAlignmentHorizontalValues.Right
                 : XLAlignmentHorizontalValues.Center;
         }
 
         public XlVAlign VerticalAlignment
         {
-            set => XL.Style.Alignment.Vertical = XLAlignmentVerticalValues.Center;
+            set => Style.Alignment.Vertical = XLAlignmentVerticalValues.Center;
         }
 
         public double ColumnWidth
@@ -134,13 +140,13 @@ namespace Microsoft.Office.Interop.Excel
         public string NumberFormat
         {
             get => First.Style.NumberFormat.Format;
-            set => XL.Style.NumberFormat.Format = value;
+            set => Style.NumberFormat.Format = value;
         }
 
         public bool Locked
         {
             get => First.Style.Protection.Locked;
-            set => XL.Style.Protection.Locked = value;
+            set => Style.Protection.Locked = value;
         }
 
         public Validation Validation => new Validation(XL);
@@ -151,7 +157,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public void BorderAround2(object LineStyle, XlBorderWeight Weight)
         {
-            XL.Style.Border.OutsideBorder = Borders.ToBorderStyle(Weight);
+            Style.Border.OutsideBorder = Borders.ToBorderStyle(Weight);
         }
 
         /// <summary>Merges the cells; as in Excel, only the top-left value stays.</summary>
