@@ -60,5 +60,53 @@ namespace WingChecker.Tests
         }
 
         public static Control Find(Form form, string name) => form.Controls.Find(name, true).First();
+
+        /// <summary>
+        /// Measured minus expected length of a line, such as "A01R": the B lines +2 mm (the offset), A +3, C +1,
+        /// the stabilo and brake lines +2, but the right F01 +15, which violates the brake line tolerance.
+        /// </summary>
+        public static double Delta(string line) => line == "F01R" ? 15 : line[0] == 'A' ? 3 : line[0] == 'C' ? 1 : 2;
+
+        /// <summary>A check workbook whose Measuring sheet holds the checker's lengths, expected length + Delta.</summary>
+        public static WingCheckerRibbon CreateMeasured()
+        {
+            var ribbon = AddInHost.CreateRibbon();
+            ribbon.PerformLoad();
+            Create(ribbon, LinePlan.WriteFile());
+            foreach (var line in LinePlan.Lines)
+            {
+                foreach (var side in new[] { "L", "R" })
+                {
+                    Measure((string)line[0] + side, (double)line[1] + Delta((string)line[0] + side));
+                }
+            }
+            return ribbon;
+        }
+
+        /// <summary>Types a measured length (null: none) into the Measuring sheet's row of the line.</summary>
+        public static void Measure(string line, double? length)
+        {
+            var measuring = AddInHost.Sheet("Measuring");
+            int row = 2;
+            while ((string)measuring.Cells[row, 1].Value != line)
+            {
+                row++;
+            }
+            measuring.Cells[row, 2].Value = length;
+        }
+
+        /// <summary>Clicks Evaluate; a question is answered with the button given, other messages are closed.</summary>
+        public static List<string> Evaluate(WingCheckerRibbon ribbon, string answer = null) =>
+            Dialogs.Handle(() => ribbon.EvaluationButton.PerformClick(), form =>
+            {
+                if (answer == null)
+                {
+                    form.Close();
+                }
+                else
+                {
+                    Dialogs.Answer(form, answer);
+                }
+            });
     }
 }

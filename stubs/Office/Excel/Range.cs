@@ -167,11 +167,11 @@ namespace Microsoft.Office.Interop.Excel
             {
                 return;
             }
-            var range = XL.Merge();
-            foreach (var cell in range.Cells().Skip(1))
+            foreach (var cell in XL.Cells().Where(c => c.Address.RowNumber != Row || c.Address.ColumnNumber != Column))
             {
-                cell.Clear(XLClearOptions.Contents);
+                cell.Value = Blank.Value;
             }
+            XL.Merge();
         }
 
         public void AutoFit()

@@ -136,7 +136,7 @@ namespace WingChecker.sources.helpers
 
             string pitchCanopyTolerance = "$" + EvaluationHotFields.pitchCanopyToleranceEntryPosition[0] + "$" + EvaluationHotFields.pitchCanopyToleranceEntryPosition[1];
 
-            startPitchCell = _worksheet.Cells[startPitchCell.Row, startPitchCell.Column + 2];
+            startPitchCell = _worksheet.Cells[startPitchCell.Row, EvaluationHotFields.mainTableMiddleColumn + 5];
             endPitchCell = _worksheet.Cells[startPitchCell.Row, startPitchCell.Column + 1];
 
             int canopyRow = startPitchCell.Row;

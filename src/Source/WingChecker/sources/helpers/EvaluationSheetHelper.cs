@@ -31,6 +31,7 @@ namespace WingChecker.sources.helpers
             _worksheet = sheet;
             _lines = lines;
             _wingName = wingName;
+            _worksheet.Change += Worksheet_Change;
         }
 
         /// <summary>
