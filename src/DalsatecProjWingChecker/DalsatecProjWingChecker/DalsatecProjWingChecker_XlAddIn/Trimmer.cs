@@ -31,6 +31,7 @@ namespace WingChecker.sources.trimmer
             _lines = lines;
             _evaluationHotFields = evaluationHotFields;
             LoadTrimSetupFromSheet();
+            _evaluationWorksheet.Change += Worksheet_Change;
         }
 
         private void LoadTrimSetupFromSheet(){
@@ -79,7 +80,7 @@ namespace WingChecker.sources.trimmer
             _log.Info("Adding trimming options for all stabilo lines.");
             lines = _lines.Where(ld => ld.LineLevel != LineLevel.F && ld.Stabilo).ToList();
             var lastFilledCell = SheetHelper.GetLastFilledCell(_evaluationWorksheet);
-            var shiftedRange = SheetHelper.GetShiftedRange(lastFilledCell, _evaluationWorksheet, -2, 0);
+            var shiftedRange = SheetHelper.GetShiftedRange(lastFilledCell, _evaluationWorksheet, 2, 0);
             var shiftedRangeName = SheetHelper.GetRangeName(shiftedRange);
             AddTrimmingOptionsForAllMainLines(lines, shiftedRangeName);
         }
