@@ -142,7 +142,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public string RightFooter
         {
-            get => _pageSetup.Footer.Right.GetText(XLHFOccurrence.AllPages);
+            get => _pageSetup.Footer.Right.GetText(XLHFOccurrence.OddPages);
             set
             {
                 _pageSetup.Footer.Right.Clear(XLHFOccurrence.AllPages);
