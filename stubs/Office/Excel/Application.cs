@@ -37,7 +37,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Workbooks : IEnumerable
+    public class Workbooks
     {
         private readonly Application _application;
         private readonly List<Workbook> _workbooks = new List<Workbook>();
@@ -76,8 +76,6 @@ namespace Microsoft.Office.Interop.Excel
                 _application.ActiveWorkbook = _workbooks.LastOrDefault();
             }
         }
-
-        public IEnumerator GetEnumerator() => _workbooks.GetEnumerator();
     }
 
     public class Workbook
@@ -101,15 +99,8 @@ namespace Microsoft.Office.Interop.Excel
 
         public void Activate() => _application.ActiveWorkbook = this;
 
-        /// <summary>Closes the workbook; it is saved only where the caller asks for it by a file name.</summary>
-        public void Close(object SaveChanges = null, object Filename = null)
-        {
-            if (SaveChanges is bool save && save && Filename is string path)
-            {
-                SaveAs(path);
-            }
-            _application.Workbooks.Remove(this);
-        }
+        /// <summary>Closes the workbook without saving it.</summary>
+        public void Close(object SaveChanges = null) => _application.Workbooks.Remove(this);
 
         public void SaveAs(string filename) => XL.SaveAs(filename);
 
@@ -145,17 +136,15 @@ namespace Microsoft.Office.Interop.Excel
 
         public int Count => _workbook.XL.Worksheets.Count;
 
-        /// <summary>A sheet by its name or its 1-based position.</summary>
-        public Worksheet this[object index]
+        /// <summary>A sheet by its name.</summary>
+        public Worksheet this[string name]
         {
             get
             {
-                var found = index is string name
-                    ? _workbook.XL.Worksheets.FirstOrDefault(ws => ws.Name == name)
-                    : _workbook.XL.Worksheets.FirstOrDefault(ws => ws.Position == Convert.ToInt32(index));
+                var found = _workbook.XL.Worksheets.FirstOrDefault(ws => ws.Name == name);
                 if (found == null)
                 {
-                    throw new COMException($"Invalid index: '{index}'.");
+                    throw new COMException($"Invalid index: '{name}'.");
                 }
                 return _workbook.Wrap(found);
             }

@@ -46,7 +46,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public bool Bold
         {
-            get => _read.Font.Bold;
             set => _style.Font.Bold = value;
         }
 

@@ -93,7 +93,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public dynamic Formula
         {
-            get => First.HasFormula ? "=" + First.FormulaA1 : Read(First);
             set => Write(value);
         }
 
@@ -139,13 +138,11 @@ namespace Microsoft.Office.Interop.Excel
 
         public string NumberFormat
         {
-            get => First.Style.NumberFormat.Format;
             set => Style.NumberFormat.Format = value;
         }
 
         public bool Locked
         {
-            get => First.Style.Protection.Locked;
             set => Style.Protection.Locked = value;
         }
 
