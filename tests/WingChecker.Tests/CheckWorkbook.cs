@@ -68,12 +68,12 @@ namespace WingChecker.Tests
         public static double Delta(string line) => line == "F01R" ? 15 : line[0] == 'A' ? 3 : line[0] == 'C' ? 1 : 2;
 
         /// <summary>A check workbook whose Measuring sheet holds the checker's lengths, expected length + Delta.</summary>
-        public static WingCheckerRibbon CreateMeasured()
+        public static WingCheckerRibbon CreateMeasured(object[][] lines = null)
         {
             var ribbon = AddInHost.CreateRibbon();
             ribbon.PerformLoad();
-            Create(ribbon, LinePlan.WriteFile());
-            foreach (var line in LinePlan.Lines)
+            Create(ribbon, LinePlan.WriteFile(lines: lines));
+            foreach (var line in lines ?? LinePlan.Lines)
             {
                 foreach (var side in new[] { "L", "R" })
                 {

@@ -38,6 +38,27 @@ namespace WingChecker.Tests
         }
 
         [Fact]
+        public void SameLevelShiftsKeepTheRibIdsAndTheBrakeLinesInTheMainTable()
+        {
+            // a second A and B line on rib 1: each of the two levels takes one more row
+            var ribbon = CheckWorkbook.CreateMeasured(LinePlan.Lines.Concat(new[]
+            {
+                new object[] { "AA01", 7010.0, 1, "AM1", "A1" },
+                new object[] { "BB01", 6910.0, 1, "BM1", "B1" },
+            }).ToArray());
+
+            Assert.Empty(CheckWorkbook.Evaluate(ribbon));
+
+            var evaluation = AddInHost.Sheet("Evaluation");
+            Assert.Equal(new object[] { 2.0, 1.0, 1.0, 2.0 }, new[] { "U12", "V12", "W12", "X12" }.Select(c => evaluation.Range[c].Value));
+            Assert.Equal(1.0, evaluation.Range["W14"].Value, 6);   // AA01 right, below A01
+            Assert.Equal(13.0, evaluation.Range["W18"].Value, 6);  // F01 right, brake line row
+            // the main table's background goes one row behind the brake lines, the other line data follows it
+            Assert.Null(evaluation.Range["W19"].Value);
+            Assert.Equal("Formatting rules:", evaluation.Range["B21"].Value);
+        }
+
+        [Fact]
         public void MissingMeasurementWarnsAndLeavesEvaluationEmpty()
         {
             var ribbon = CheckWorkbook.CreateMeasured();

@@ -22,28 +22,29 @@ namespace WingChecker.Tests
             new object[] { "F02", 7450.0, 2, "FM1", "F1" },
         };
 
-        public static void Fill(Worksheet sheet)
+        public static void Fill(Worksheet sheet, object[][] lines = null)
         {
+            lines = lines ?? Lines;
             sheet.Name = "LineHierarchy";
             sheet.Cells[1, 1].Value = "Name";
-            for (int row = 0; row < Lines.Length; row++)
+            for (int row = 0; row < lines.Length; row++)
             {
-                sheet.Cells[row + 2, 1].Value = Lines[row][0];
-                sheet.Cells[row + 2, 2].Value = Lines[row][1];
-                sheet.Cells[row + 2, 3].Value = Lines[row][2];
-                sheet.Cells[row + 2, 5].Value = Lines[row][3];
-                sheet.Cells[row + 2, 7].Value = Lines[row][4];
+                sheet.Cells[row + 2, 1].Value = lines[row][0];
+                sheet.Cells[row + 2, 2].Value = lines[row][1];
+                sheet.Cells[row + 2, 3].Value = lines[row][2];
+                sheet.Cells[row + 2, 5].Value = lines[row][3];
+                sheet.Cells[row + 2, 7].Value = lines[row][4];
             }
         }
 
         /// <summary>Writes the line plan as an .xlsx file, as a designer hands it on.</summary>
-        public static string WriteFile(bool withLineHierarchy = true)
+        public static string WriteFile(bool withLineHierarchy = true, object[][] lines = null)
         {
             var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + "_WingX.xlsx");
             var workbook = new Application().Workbooks.Add();
             if (withLineHierarchy)
             {
-                Fill(workbook.ActiveSheet);
+                Fill(workbook.ActiveSheet, lines);
             }
             workbook.SaveAs(path);
             return path;

@@ -153,9 +153,8 @@ namespace WingChecker.sources.helpers
             if (shiftedFromLine >= _worksheet.Range[_evaluationHotFields.lastMainTableCellPosition].Row)
                 _evaluationHotFields.lastMainTableCellPosition = _evaluationHotFields.lastMainTableCellPosition.
                                                                     GetShiftedRangeName(_worksheet,
-                                                                        _worksheet.Range[
-                                                                                      _evaluationHotFields.lastMainTableCellPosition].Row -
-                                                                        shiftedFromLine + 1);
+                                                                        shiftedFromLine - _worksheet.Range[
+                                                                                      _evaluationHotFields.lastMainTableCellPosition].Row + 1);
             var leftMostColumn = "A" + _worksheet.Range[_evaluationHotFields.lastMainTableCellPosition].Row;
             _worksheet.Range[leftMostColumn + ":" + _evaluationHotFields.lastMainTableCellPosition].Interior.Color = XlRgbColor.rgbWhite;
             _worksheet.Range[leftMostColumn + ":" + _evaluationHotFields.lastMainTableCellPosition].Borders[XlBordersIndex.xlEdgeBottom]
@@ -167,7 +166,7 @@ namespace WingChecker.sources.helpers
             foreach (LineData line in levelsWithNumbers)
             {
                 Range cell = _worksheet.Range[line.MainTablePosition];
-                _worksheet.Cells[cell.Row - (Int32) line.LineLevel - 2,
+                _worksheet.Cells[EvaluationHotFields.ribIdRow - 1,
                                 cell.Column].Value = line.MainLineId != "S" ? line.MainLineId.Substring(1) : line.MainLineId;
             }
 
