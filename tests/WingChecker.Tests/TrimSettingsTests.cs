@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using WingChecker.forms.currentTrimSettings;
@@ -13,15 +14,19 @@ namespace WingChecker.Tests
             var ribbon = CheckWorkbook.CreateMeasured();
             CheckWorkbook.Evaluate(ribbon);
 
+            List<string> namesLevelWithDropdown = null;
             var titles = Dialogs.Handle(() => ribbon.TrimSettingsButton.PerformClick(), form =>
             {
                 var comboBoxes = Dialogs.Descendants(form).OfType<ComboBox>().ToList();
                 Assert.Equal(new[] { "A1", "B1", "C1", "S" }, comboBoxes.Select(c => c.Name));
                 Assert.All(comboBoxes, c => Assert.Equal("DL", c.SelectedItem));
+                var names = Dialogs.Descendants(form).OfType<Label>().ToDictionary(l => l.Text, l => l.Top + l.Height / 2);
+                namesLevelWithDropdown = comboBoxes.Where(c => names[c.Name] >= c.Top && names[c.Name] <= c.Bottom).Select(c => c.Name).ToList();
                 ((Button)CheckWorkbook.Find(form, "generateButton")).PerformClick();
             });
 
             Assert.Equal(new[] { "Trim settings" }, titles);
+            Assert.Equal(new[] { "A1", "B1", "C1", "S" }, namesLevelWithDropdown);
             var evaluation = AddInHost.Sheet("Evaluation");
             // Options below the evaluation (row 24 on): A1 at rows 25-26, B1 at 28-29, C1 at 31-32, the stabilo after them.
             Assert.Equal(new object[] { "A1", "DL (0 mm)", "C1", "S" }, new[] { "X25", "X26", "X31", "X34" }.Select(c => evaluation.Range[c].Value));

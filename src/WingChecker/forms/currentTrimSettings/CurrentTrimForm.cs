@@ -36,7 +36,7 @@ namespace WingChecker.forms.currentTrimSettings
 
             foreach (var mainLineId in lineplanLoader.GetUniqueMainLineNamesIncludingStabilo())
             {
-                var currentTrim = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Name = mainLineId };
+                var currentTrim = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Name = mainLineId, Anchor = AnchorStyles.Left };
                 currentTrim.Items.AddRange(_trimmer._trimSetup.Where(t => t.LineName == mainLineId).Select(t => (object)t.TrimIdShortName).ToArray());
                 currentTrim.SelectedItem = DefaultTrim;
                 _currentTrims[mainLineId] = currentTrim;
