@@ -1,5 +1,5 @@
 // Example host: does what Excel does for WingChecker. It opens the workbook (or makes a new one), creates the
-// add-in as VSTO does, starts it, shows its ribbon and the cells, and on close saves the workbook.
+// add-in as VSTO does, starts it, shows its ribbon and the cells, and on close saves the workbook and quits Excel.
 using System;
 using System.IO;
 using Microsoft.Office.Tools.Excel;
@@ -34,6 +34,7 @@ namespace ExcelHost
             {
                 // The add-in's own message box has told the user why.
                 Console.Error.WriteLine($"WingChecker did not start: {e.Message}");
+                application.Quit();
                 return 1;
             }
 
@@ -41,6 +42,7 @@ namespace ExcelHost
             ribbon.PerformLoad();
             Forms.Application.Run(new HostWindow(application, ribbon, path));
             addIn.OnShutdown();
+            application.Quit();
             return 0;
         }
     }

@@ -98,26 +98,23 @@ namespace WingChecker
         {
             _log.Info("Button 'Evaluation' clicked.");
 
-            if (_evaluationWorksheet == null || _measuringWorksheet == null)
+            _log.Info("Checking if both required sheets exist.");
+            if (SheetHelper.SheetNameExists("Evaluation") && SheetHelper.SheetNameExists("Measuring"))
             {
-                _log.Info("Checking if both required sheets exist.");
-                if (SheetHelper.SheetNameExists("Evaluation") && SheetHelper.SheetNameExists("Measuring"))
-                {
-                    _log.Debug("Required sheets found.");
-                    _evaluationWorksheet = SheetHelper.GetWorksheetByName("Evaluation");
-                    _measuringWorksheet = SheetHelper.GetWorksheetByName("Measuring");
-                }
+                _log.Debug("Required sheets found.");
+                _evaluationWorksheet = SheetHelper.GetWorksheetByName("Evaluation");
+                _measuringWorksheet = SheetHelper.GetWorksheetByName("Measuring");
+            }
 
-                else
-                {
-                    var message = "Required sheets not found.";
-                    _log.Error(message);
+            else
+            {
+                var message = "Required sheets not found.";
+                _log.Error(message);
 
-                    MessageBox.Show($"{message} Contact support.", "Error",
-                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show($"{message} Contact support.", "Error",
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
 
-                    throw new Exception(message);
-                }
+                throw new Exception(message);
             }
 
             if (_evaluationWorksheet.Range["B4"].Value != null)
@@ -143,11 +140,8 @@ namespace WingChecker
                 }
             }
 
-            if (_lineplanLoader == null)
-            {
-                _lineplanLoader = new LineplanLoader();
-                _lineplanLoader.LoadDataFromSheet();
-            }
+            _lineplanLoader = new LineplanLoader();
+            _lineplanLoader.LoadDataFromSheet();
 
             var executor = new Executor(_measuringWorksheet, _evaluationWorksheet, _lineplanLoader.GetLines());
             var pass = executor.Run();
@@ -155,11 +149,8 @@ namespace WingChecker
             if (pass)
             {
                 // Getting the name of the wing
-                if (_wingName == null)
-                {
-                    _wingName = _measuringWorksheet.Range["A1"].Value;
-                    _log.Info($"Wing name found: '{_wingName}'.");
-                }
+                _wingName = _measuringWorksheet.Range["A1"].Value;
+                _log.Info($"Wing name found: '{_wingName}'.");
 
                 _evaluationSheetHelper = new EvaluationSheetHelper(_evaluationWorksheet, _wingName, _lineplanLoader.GetLines());
                 _evaluationSheetHelper.PrepareSheet();

@@ -67,11 +67,21 @@ namespace WingChecker.Tests
         /// </summary>
         public static double Delta(string line) => line == "F01R" ? 15 : line[0] == 'A' ? 3 : line[0] == 'C' ? 1 : 2;
 
-        /// <summary>A check workbook whose Measuring sheet holds the checker's lengths, expected length + Delta.</summary>
-        public static WingCheckerRibbon CreateMeasured(object[][] lines = null)
+        /// <summary>
+        /// A check workbook whose Measuring sheet holds the checker's lengths, expected length + Delta:
+        /// in a new Excel, or with the ribbon given, in a new workbook of that ribbon's Excel.
+        /// </summary>
+        public static WingCheckerRibbon CreateMeasured(object[][] lines = null, WingCheckerRibbon ribbon = null)
         {
-            var ribbon = AddInHost.CreateRibbon();
-            ribbon.PerformLoad();
+            if (ribbon == null)
+            {
+                ribbon = AddInHost.CreateRibbon();
+                ribbon.PerformLoad();
+            }
+            else
+            {
+                AddInHost.Application.Workbooks.Add();
+            }
             Create(ribbon, LinePlan.WriteFile(lines: lines));
             foreach (var line in lines ?? LinePlan.Lines)
             {

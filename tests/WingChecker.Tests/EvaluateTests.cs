@@ -52,10 +52,29 @@ namespace WingChecker.Tests
             var evaluation = AddInHost.Sheet("Evaluation");
             Assert.Equal(new object[] { 2.0, 1.0, 1.0, 2.0 }, new[] { "U12", "V12", "W12", "X12" }.Select(c => evaluation.Range[c].Value));
             Assert.Equal(1.0, evaluation.Range["W14"].Value, 6);   // AA01 right, below A01
+            Assert.Null(evaluation.Range["Y14"].Value);
+            Assert.Equal(0.0, evaluation.Range["Y15"].Value, 6);   // stabilo S2 right, rib 3, on its level B's first row
             Assert.Equal(13.0, evaluation.Range["W18"].Value, 6);  // F01 right, brake line row
             // the main table's background goes one row behind the brake lines, the other line data follows it
             Assert.Null(evaluation.Range["W19"].Value);
             Assert.Equal("Formatting rules:", evaluation.Range["B21"].Value);
+        }
+
+        [Fact]
+        public void EvaluateInAnotherWorkbookTakesItsSheetsLinePlanAndWingName()
+        {
+            var ribbon = CheckWorkbook.CreateMeasured();
+            CheckWorkbook.Evaluate(ribbon);
+            var first = AddInHost.Application.ActiveWorkbook;
+            CheckWorkbook.CreateMeasured(LinePlan.Lines.Concat(new[] { new object[] { "AA01", 7010.0, 1, "AM1", "A1" } }).ToArray(), ribbon);
+
+            Assert.Empty(CheckWorkbook.Evaluate(ribbon));
+
+            var evaluation = AddInHost.Sheet("Evaluation");
+            Assert.Equal(1.0, evaluation.Range["W14"].Value, 6);   // AA01 right, below A01
+            Assert.Equal(AddInHost.Sheet("Measuring").Range["A1"].Value, evaluation.Range["B4"].Value);
+            Assert.NotEqual(first.Worksheets["Measuring"].Range["A1"].Value, evaluation.Range["B4"].Value);
+            Assert.Equal(0.0, first.Worksheets["Evaluation"].Range["X14"].Value, 6);   // B02 right: the first stays evaluated
         }
 
         [Fact]

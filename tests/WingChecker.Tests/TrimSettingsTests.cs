@@ -13,6 +13,14 @@ namespace WingChecker.Tests
         {
             var ribbon = CheckWorkbook.CreateMeasured();
             CheckWorkbook.Evaluate(ribbon);
+            // a helper sheet that lists AS before AS+
+            var helper = AddInHost.Sheet("helper");
+            for (int row = 1; row <= 5; row++)
+            {
+                var asPlus = helper.Cells[row, 2].Value;
+                helper.Cells[row, 2].Value = helper.Cells[row, 3].Value;
+                helper.Cells[row, 3].Value = asPlus;
+            }
 
             List<string> namesLevelWithDropdown = null;
             var titles = Dialogs.Handle(() => ribbon.TrimSettingsButton.PerformClick(), form =>
@@ -38,6 +46,11 @@ namespace WingChecker.Tests
             Assert.Equal(new[] { 8.0, 8.0, 0.0 }, new[] { "V14", "U14", "W14" }.Select(c => (double)evaluation.Range[c].Value));
             evaluation.Range["R29"].Value = "SL (-4 mm)";       // the previous pick is undone first
             Assert.Equal(new[] { -4.0, -4.0, 0.0 }, new[] { "V14", "U14", "W14" }.Select(c => (double)evaluation.Range[c].Value));
+            evaluation.Range["R29"].Value = null;               // a cleared option changes nothing
+            Assert.Equal(-4.0, evaluation.Range["V14"].Value);
+
+            evaluation.Range["X26:AA26"].Value = "AS+ (+10 mm)"; // picked in the merged option cell, Excel's target
+            Assert.Equal(new[] { 11.0, 11.0, 1.0 }, new[] { "W13", "X13", "V13" }.Select(c => (double)evaluation.Range[c].Value));
         }
     }
 }

@@ -23,11 +23,12 @@ namespace WingChecker.sources.loaders
             _log.Info("Loading data from '" + filepath + "'.");
             Microsoft.Office.Interop.Excel.Application app = Globals.ThisAddIn.Application;
             Workbook cleanedWorkbook = app.ActiveWorkbook;
+            Workbook sourceWorkbook = null;
 
             try
             {
                 _log.Debug("Opening source workbook '" + filepath + "'.");
-                Workbook sourceWorkbook = app.Workbooks.Open(filepath);
+                sourceWorkbook = app.Workbooks.Open(filepath);
                 _log.Debug("Opening source sheet 'LineHierarchy'.");
                 Worksheet sourceSheet = sourceWorkbook.Worksheets["LineHierarchy"];
 
@@ -42,6 +43,7 @@ namespace WingChecker.sources.loaders
             {
                 string text = "Something went wrong while reading source file.";
                 _log.Error(text + " Error: " + e.Message);
+                sourceWorkbook?.Close(false);
                 cleanedWorkbook.Activate();
                 MessageBox.Show(text, "Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -236,8 +238,7 @@ namespace WingChecker.sources.loaders
                 string hierPart = hierarchy[i];
                 if (hierPart.Contains("R"))
                 {
-                    string lastElementInHierarchy = hierarchy[hierarchy.Count - 1];
-                    int idx = int.Parse(lastElementInHierarchy[lastElementInHierarchy.Length - 1].ToString()) - 1;
+                    int idx = int.Parse(hierPart[hierPart.Length - 1].ToString()) - 1;
                     return (LineLevel)idx;
                 }
                 else

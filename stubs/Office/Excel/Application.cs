@@ -24,6 +24,15 @@ namespace Microsoft.Office.Interop.Excel
 
         public bool PrintCommunication { get; set; } = true;
 
+        /// <summary>Ends Excel: its workbooks close without saving.</summary>
+        public void Quit()
+        {
+            while (ActiveWorkbook != null)
+            {
+                ActiveWorkbook.Close(false);
+            }
+        }
+
         /// <summary>The cells that both ranges hold, or null where they hold none.</summary>
         public Range Intersect(Range range1, Range range2)
         {

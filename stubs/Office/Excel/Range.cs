@@ -81,13 +81,13 @@ namespace Microsoft.Office.Interop.Excel
 
         public dynamic Value
         {
-            get => Read(First);
+            get => Read();
             set => Write(value);
         }
 
         public dynamic Value2
         {
-            get => Read(First);
+            get => Read();
             set => Write(value);
         }
 
@@ -203,6 +203,24 @@ namespace Microsoft.Office.Interop.Excel
                     .Select(column => Worksheet.XL.Cell(row, column).GetFormattedString(CultureInfo.InvariantCulture));
                 Console.WriteLine($"{row}:\t" + string.Join("\t", values).TrimEnd('\t'));
             }
+        }
+
+        /// <summary>A cell's value; a block's values as an array of its rows and columns, as Excel gives them.</summary>
+        private object Read()
+        {
+            if (Row == LastRow && Column == LastColumn)
+            {
+                return Read(First);
+            }
+            var values = new object[LastRow - Row + 1, LastColumn - Column + 1];
+            for (int row = 0; row < values.GetLength(0); row++)
+            {
+                for (int column = 0; column < values.GetLength(1); column++)
+                {
+                    values[row, column] = Read(Worksheet.XL.Cell(Row + row, Column + column));
+                }
+            }
+            return values;
         }
 
         private static object Read(IXLCell cell)

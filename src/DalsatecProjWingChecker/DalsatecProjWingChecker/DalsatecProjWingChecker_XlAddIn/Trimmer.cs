@@ -156,8 +156,8 @@ namespace WingChecker.sources.trimmer
             foreach (var trimmerSheetPosition in _trimmerPositions){
                 var range = Globals.ThisAddIn.Application.Intersect(target, trimmerSheetPosition.Range);
 
-                if (range != null){
-                    ApplyTrimChange(trimmerSheetPosition, target.Value2);
+                if (range != null && trimmerSheetPosition.Range.Cells[1, 1].Value2 is string newValue){
+                    ApplyTrimChange(trimmerSheetPosition, newValue);
                 }
             }
         }
@@ -175,7 +175,7 @@ namespace WingChecker.sources.trimmer
                 }
 
                 //  set new trim option
-                line.TrimAfterCheck = _trimSetup.First(t => t.LineName == trimmerSheetPosition.MainLineId && newValue.Contains(t.TrimIdShortName));
+                line.TrimAfterCheck = _trimSetup.First(t => t.LineName == trimmerSheetPosition.MainLineId && newValue.StartsWith(t.TrimIdShortName + " ("));
 
                 //  calculate deviations
                 var trimDeviation = line.TrimAfterCheck.TrimLength - line.TrimBeforeCheck.TrimLength;

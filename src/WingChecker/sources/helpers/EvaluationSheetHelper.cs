@@ -54,10 +54,12 @@ namespace WingChecker.sources.helpers
             _log.Debug("Adding main line measurements.");
             Int32 baseShiftedRow = EvaluationHotFields.ribIdRow + 1;
             Int32 shiftedFromLine = baseShiftedRow;
+            var levelFirstRows = new Dictionary<LineLevel, Int32>();
             foreach (LineLevel lineLevel in Enum.GetValues(typeof(LineLevel)))
                 if (lineLevel != LineLevel.F)
                 {
                     Int32 maxSameLevelShift = 0;
+                    levelFirstRows[lineLevel] = shiftedFromLine;
                     foreach (var pair in ribIds.Select((value, i) => new {i, value}))
                     {
                         Int32? ribId = pair.value;
@@ -108,7 +110,7 @@ namespace WingChecker.sources.helpers
                         {
                             LineData lineRightSide = rightSide.ElementAt(j);
                             lineRightSide.LengthDeviation = (Double) lineRightSide.MeasuredLength - lineRightSide.ExpectedLength - offset;
-                            Int32 currentShiftedRow = baseShiftedRow + lineRightSide.SameLevelShift + (Int32) lineRightSide.LineLevel;
+                            Int32 currentShiftedRow = levelFirstRows[lineRightSide.LineLevel] + lineRightSide.SameLevelShift;
                             Int32 currentShiftedColumn = EvaluationHotFields.mainTableMiddleColumn + i;
                             _worksheet.Cells[currentShiftedRow, currentShiftedColumn].Value = lineRightSide.LengthDeviation;
                             _worksheet.Cells[currentShiftedRow, currentShiftedColumn].HorizontalAlignment = XlHAlign.xlHAlignCenter;
