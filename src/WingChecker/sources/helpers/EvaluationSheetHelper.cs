@@ -1,195 +1,102 @@
-#region
-
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Linq;
-using log4net;
 using Microsoft.Office.Interop.Excel;
+using System.Collections.Generic;
+using Excel = Microsoft.Office.Interop.Excel;
+using log4net;
+using WingChecker.sources;
 using WingChecker.sources.constants;
-using WingChecker.sources.enums;
-using WingChecker.sources.helpers;
 using WingChecker.sources.Line;
-
-#endregion
 
 namespace WingChecker.sources.helpers
 {
+    /// <summary>
+    /// Helper class for EvaluationSheet
+    /// </summary>
     public partial class EvaluationSheetHelper
     {
-        private void AddMainEvaluationTable()
+        private readonly Worksheet _worksheet;
+        private readonly List<LineData> _lines;
+        private readonly string _wingName;
+        public EvaluationHotFields _evaluationHotFields = new EvaluationHotFields();
+        private readonly FormattingHelper _formattingHelper = new FormattingHelper();
+
+
+        /// <summary>
+        /// Initializes new instance of EvaluationSheetHelper class
+        /// </summary>
+        /// <param name="sheet"></param>
+        /// <param name="wingName"></param>
+        /// <param name="lines"></param>
+        public EvaluationSheetHelper(Worksheet sheet, string wingName, List<LineData> lines)
         {
-            _log.Info("Adding main evaluation table to 'Evaluation' sheet.");
-            // basic styling
-            _log.Debug("Adding basic styling.");
-            Int32 lineLevelsCount = _lines.Select(t => t.LineLevel).Distinct().Count();
-            String lastMainTableColumn = EvaluationHotFields.lastHeaderPosition.GetShiftedRange(_worksheet, 5 + lineLevelsCount).GetRangeName();
-            _evaluationHotFields.lastMainTableCellPosition = lastMainTableColumn;
-            _worksheet.Range[EvaluationHotFields.firstMainTableCell + ":" + _evaluationHotFields.lastMainTableCellPosition]
-                          .Interior.Color = XlRgbColor.rgbWhite;
-            var rightBeforeVerticalBorder = _worksheet.Range[EvaluationHotFields.lastHeaderPosition].Column.GetExcelColumnName() +
-                                            _worksheet.Range[EvaluationHotFields.firstMainTableCell].Row;
-            _formattingHelper.FormatRange(_worksheet, EvaluationHotFields.firstMainTableCell, rightBeforeVerticalBorder);
-            _worksheet.Range[EvaluationHotFields.firstMainTableCell + ":" + rightBeforeVerticalBorder].Borders[XlBordersIndex.xlEdgeTop].Weight =
-                Constants.ThickBorder;
-            // add ribIds
-            _log.Debug("Adding rib ids.");
-            var ribIds = _lines.Where(ld => ld.LineLevel != LineLevel.F).Select(ld => ld.RibId).Distinct().OrderBy(ld => ld).ToList();
-            for (Int32 i = 0; i < ribIds.Count; i++)
+            _worksheet = sheet;
+            _lines = lines;
+            _wingName = wingName;
+            _worksheet.Change += Worksheet_Change;
+        }
+
+        /// <summary>
+        /// Fills up the 'Evaluation' sheet with all the data
+        /// </summary>
+        public void PrepareSheet()
+        {
+            _log.Info("Preparing 'Evaluation' worksheet.");
+            GeneralFormatting();
+            AddHeader(_wingName);
+            AddHeaderParameters();
+            AddMainEvaluationTable();
+            AddMainEvaluationTableLegend();
+            AddOtherLineData();
+            AddHeaderData();
+            AddConditionalFormatting();
+            AddSignature();
+            LockCells();
+            _worksheet.Activate();
+        }
+
+        /// <summary>
+        /// Sets colum widths on 'Evaluation' sheet
+        /// </summary>
+        private void GeneralFormatting()
+        {
+            _log.Info("Applying general formatting to 'Evaluation' sheet.");
+            _log.Debug("Change column widths.");
+            _worksheet.Range["A1:AV1"].EntireColumn.ColumnWidth = Constants.ColumnWidth;
+        }
+
+        private void Worksheet_Change(Excel.Range target)
+        {
+            List<string> cellRanges = new List<string>()
             {
-                _worksheet.Cells[EvaluationHotFields.ribIdRow, EvaluationHotFields.mainTableMiddleColumn + i].Value = ribIds[i];
-                _worksheet.Cells[EvaluationHotFields.ribIdRow, EvaluationHotFields.mainTableMiddleColumn - i - 1].Value = ribIds[i];
-                _worksheet.Cells[EvaluationHotFields.ribIdRow, EvaluationHotFields.mainTableMiddleColumn + i].Font.Bold = true;
-                _worksheet.Cells[EvaluationHotFields.ribIdRow, EvaluationHotFields.mainTableMiddleColumn - i - 1].Font.Bold = true;
-                _worksheet.Cells[EvaluationHotFields.ribIdRow, EvaluationHotFields.mainTableMiddleColumn + i].Borders[XlBordersIndex.xlEdgeBottom]
-                          .Weight = Constants.ThinBorder;
-                _worksheet.Cells[EvaluationHotFields.ribIdRow, EvaluationHotFields.mainTableMiddleColumn - i - 1]
-                          .Borders[XlBordersIndex.xlEdgeBottom].Weight = Constants.ThinBorder;
-            }
-
-            _worksheet.Rows[EvaluationHotFields.ribIdRow].EntireRow.HorizontalAlignment = XlHAlign.xlHAlignCenter;
-            // add main table measurements
-            Double offset = ComputeHelper.ComputeOffset(_lines);
-            _log.Debug("Computed offset: " + Math.Round(offset, 2) + ".");
-            _log.Debug("Adding main line measurements.");
-            Int32 baseShiftedRow = EvaluationHotFields.ribIdRow + 1;
-            Int32 shiftedFromLine = baseShiftedRow;
-            var levelFirstRows = new Dictionary<LineLevel, Int32>();
-            foreach (LineLevel lineLevel in Enum.GetValues(typeof(LineLevel)))
-                if (lineLevel != LineLevel.F)
-                {
-                    Int32 maxSameLevelShift = 0;
-                    levelFirstRows[lineLevel] = shiftedFromLine;
-                    foreach (var pair in ribIds.Select((value, i) => new {i, value}))
-                    {
-                        Int32? ribId = pair.value;
-                        Int32 i = pair.i;
-                        List<LineData> lines = _lines.Where(ld => ld.LineLevel == lineLevel && ld.RibId == ribId && !ld.Stabilo).ToList();
-                        if (lines.Count == 0) continue;
-
-                        var rightSide = lines.Where(ld => ld.Side == Side.Right);
-                        var leftSide = lines.Where(ld => ld.Side == Side.Left);
-                        for (Int32 j = 0; j < rightSide.Count(); j++)
-                        {
-                            LineData lineRightSide = rightSide.ElementAt(j);
-                            lineRightSide.LengthDeviation = (Double) lineRightSide.MeasuredLength - lineRightSide.ExpectedLength - offset;
-                            Int32 currentShiftedRow = shiftedFromLine + lineRightSide.SameLevelShift;
-                            Int32 currentShiftedColumn = EvaluationHotFields.mainTableMiddleColumn + i;
-                            _worksheet.Cells[currentShiftedRow, currentShiftedColumn].Value = lineRightSide.LengthDeviation;
-                            _worksheet.Cells[currentShiftedRow, currentShiftedColumn].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                            lineRightSide.MainTablePosition = SheetHelper.GetRangeName(_worksheet.Cells[currentShiftedRow, currentShiftedColumn]);
-
-                            LineData lineLeftSide = leftSide.ElementAt(j);
-                            lineLeftSide.LengthDeviation = (Double) lineLeftSide.MeasuredLength - lineLeftSide.ExpectedLength - offset;
-                            currentShiftedRow = currentShiftedRow;
-                            currentShiftedColumn = EvaluationHotFields.mainTableMiddleColumn - i - 1;
-                            _worksheet.Cells[currentShiftedRow, currentShiftedColumn].Value = lineLeftSide.LengthDeviation;
-                            _worksheet.Cells[currentShiftedRow, currentShiftedColumn].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                            lineLeftSide.MainTablePosition = SheetHelper.GetRangeName(_worksheet.Cells[currentShiftedRow, currentShiftedColumn]);
-                            maxSameLevelShift = Math.Max(lineRightSide.SameLevelShift, maxSameLevelShift);
-                        }
-                    }
-
-                    shiftedFromLine += Convert.ToInt32(_lines.Any(ld => ld.LineLevel == lineLevel)) + maxSameLevelShift;
-                }
-
-            _log.Debug("Adding stabilo measurements.");
-            foreach (LineLevel lineLevel in Enum.GetValues(typeof(LineLevel)))
-                if (lineLevel != LineLevel.F)
-                {
-                    foreach (var pair in ribIds.Select((value, i) => new {i, value}))
-                    {
-                        Int32? ribId = pair.value;
-                        Int32 i = pair.i;
-                        List<LineData> lines = _lines.Where(ld => ld.LineLevel == lineLevel && ld.RibId == ribId && ld.Stabilo).ToList();
-                        if (lines.Count == 0) continue;
-
-                        var rightSide = lines.Where(ld => ld.Side == Side.Right);
-                        var leftSide = lines.Where(ld => ld.Side == Side.Left);
-                        for (Int32 j = 0; j < rightSide.Count(); j++)
-                        {
-                            LineData lineRightSide = rightSide.ElementAt(j);
-                            lineRightSide.LengthDeviation = (Double) lineRightSide.MeasuredLength - lineRightSide.ExpectedLength - offset;
-                            Int32 currentShiftedRow = levelFirstRows[lineRightSide.LineLevel] + lineRightSide.SameLevelShift;
-                            Int32 currentShiftedColumn = EvaluationHotFields.mainTableMiddleColumn + i;
-                            _worksheet.Cells[currentShiftedRow, currentShiftedColumn].Value = lineRightSide.LengthDeviation;
-                            _worksheet.Cells[currentShiftedRow, currentShiftedColumn].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                            lineRightSide.MainTablePosition = SheetHelper.GetRangeName(_worksheet.Cells[currentShiftedRow, currentShiftedColumn]);
-
-                            LineData lineLeftSide = leftSide.ElementAt(j);
-                            lineLeftSide.LengthDeviation = (Double) lineLeftSide.MeasuredLength - lineLeftSide.ExpectedLength - offset;
-                            currentShiftedRow = currentShiftedRow;
-                            currentShiftedColumn = EvaluationHotFields.mainTableMiddleColumn - i - 1;
-                            _worksheet.Cells[currentShiftedRow, currentShiftedColumn].Value = lineLeftSide.LengthDeviation;
-                            _worksheet.Cells[currentShiftedRow, currentShiftedColumn].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                            lineLeftSide.MainTablePosition = SheetHelper.GetRangeName(_worksheet.Cells[currentShiftedRow, currentShiftedColumn]);
-                        }
-                    }
-                }
-
-            _log.Debug("Adding brake measurements.");
-            foreach (Side side in Enum.GetValues(typeof(Side)))
+                EvaluationHotFields.checkerNameRange,
+                EvaluationHotFields.serialNumberPosition,
+                EvaluationHotFields.yearPosition,
+                EvaluationHotFields.monthPosition
+            };
+            foreach (string cell in cellRanges)
             {
-                List<LineData> lines = _lines.Where(ld => ld.LineLevel == LineLevel.F && ld.Side == side).ToList();
-                foreach (var pair in lines.Select((value, i) => new {i, value}))
+                if (Globals.ThisAddIn.Application.Intersect(target, _worksheet.Range[cell]) is Excel.Range)
                 {
-                    LineData line = pair.value;
-                    Int32 i = pair.i;
-                    line.LengthDeviation = (Double) line.MeasuredLength - line.ExpectedLength - offset;
-                    Int32 currentShiftedRow = shiftedFromLine;
-                    Int32 currentShiftedColumn = EvaluationHotFields.mainTableMiddleColumn + (side == Side.Right ? i : -i - 1);
-                    _worksheet.Cells[currentShiftedRow, currentShiftedColumn].Value = line.LengthDeviation;
-                    _worksheet.Cells[currentShiftedRow, currentShiftedColumn].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                    line.MainTablePosition = SheetHelper.GetRangeName(_worksheet.Cells[currentShiftedRow, currentShiftedColumn]);
+                    ChangeInteriorColor(target);
                 }
             }
+        }
 
-            _log.Debug("Format main table with color by line level.");
-            foreach (LineData lineData in _lines)
-            {
-                _worksheet.Range[lineData.MainTablePosition].Interior.Color = _formattingHelper.GetColorFromLine(lineData);
-                _worksheet.Range[lineData.MainTablePosition].NumberFormat = "0";
-            }
+        private void ChangeInteriorColor(Excel.Range rng)
+        {
+            rng.Interior.Color = Colors.StatusOK;
+        }
 
-            // prolong background behind last row
-            if (shiftedFromLine >= _worksheet.Range[_evaluationHotFields.lastMainTableCellPosition].Row)
-                _evaluationHotFields.lastMainTableCellPosition = _evaluationHotFields.lastMainTableCellPosition.
-                                                                    GetShiftedRangeName(_worksheet,
-                                                                        shiftedFromLine - _worksheet.Range[
-                                                                                      _evaluationHotFields.lastMainTableCellPosition].Row + 1);
-            var leftMostColumn = "A" + _worksheet.Range[_evaluationHotFields.lastMainTableCellPosition].Row;
-            _worksheet.Range[leftMostColumn + ":" + _evaluationHotFields.lastMainTableCellPosition].Interior.Color = XlRgbColor.rgbWhite;
-            _worksheet.Range[leftMostColumn + ":" + _evaluationHotFields.lastMainTableCellPosition].Borders[XlBordersIndex.xlEdgeBottom]
-                      .Weight = Constants.ThinBorder;
-            // add main line level numbers
-            _log.Debug("Adding main line level numbers.");
-            var levelsWithNumbers = _lines.Where(ld => ld.LineLevel == LineLevel.A || ld.LineLevel == LineLevel.B ||
-                                                       ld.LineLevel == LineLevel.C || ld.LineLevel == LineLevel.D).ToList();
-            foreach (LineData line in levelsWithNumbers)
-            {
-                Range cell = _worksheet.Range[line.MainTablePosition];
-                _worksheet.Cells[EvaluationHotFields.ribIdRow - 1,
-                                cell.Column].Value = line.MainLineId != "S" ? line.MainLineId.Substring(1) : line.MainLineId;
-            }
+        private void AddHeaderParameters()
+        {
+            _log.Info($"Adding default tolerance values to header.");
 
-            // merge same values below each other
-            _log.Debug("Merging same main line level cells.");
-            Globals.ThisAddIn.Application.DisplayAlerts = false;
-            _formattingHelper.MergeCellsByValue(_worksheet, EvaluationHotFields.ribIdRow - 1, EvaluationHotFields.mainTableMiddleColumn - ribIds.Count - 1,
-                                                EvaluationHotFields.mainTableMiddleColumn - 1);
-            _formattingHelper.MergeCellsByValue(_worksheet, EvaluationHotFields.ribIdRow - 1, EvaluationHotFields.mainTableMiddleColumn,
-                                                EvaluationHotFields.mainTableMiddleColumn + ribIds.Count);
-            Globals.ThisAddIn.Application.DisplayAlerts = true;
-            _log.Debug("Adding left/right side label.");
-            _worksheet.Cells[_worksheet.Range[EvaluationHotFields.firstMainTableCell].Row + 1,
-                            EvaluationHotFields.mainTableMiddleColumn].Value = "Right side";
-            _worksheet.Cells[_worksheet.Range[EvaluationHotFields.firstMainTableCell].Row + 1,
-                               EvaluationHotFields.mainTableMiddleColumn].Borders[XlBordersIndex.xlEdgeLeft].Weight =
-                Constants.ThinBorder;
-            _worksheet.Cells[_worksheet.Range[EvaluationHotFields.firstMainTableCell].Row + 1,
-                            EvaluationHotFields.mainTableMiddleColumn - 1].Value = "Left side";
-            _worksheet.Cells[_worksheet.Range[EvaluationHotFields.firstMainTableCell].Row + 1,
-                               EvaluationHotFields.mainTableMiddleColumn - 1].HorizontalAlignment = XlHAlign.xlHAlignRight;
+            _worksheet.Range[EvaluationHotFields.mainLineToleranceEntryPosition].Value = 10;
+            _worksheet.Range[EvaluationHotFields.totalLengthToleranceEntryPosition].Value = 50;
+            _worksheet.Range[EvaluationHotFields.brakeLineToleranceEntryPosition].Value = 10;
+            _worksheet.Range[EvaluationHotFields.symmetryToleranceEntryPosition].Value = 10;
+            _worksheet.Range[EvaluationHotFields.pitchMainLineToleranceEntryPosition].Value = 4;
+            _worksheet.Range[EvaluationHotFields.pitchCanopyToleranceEntryPosition].Value = 4;
+
         }
     }
 }
