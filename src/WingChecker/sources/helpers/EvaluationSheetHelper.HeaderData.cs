@@ -220,8 +220,6 @@ namespace WingChecker.sources.helpers
         }
 
         private int GetLineRow(LineData ld) => _worksheet.Range[ld.MainTablePosition].Row;
-        private int GetLineRowIndex(LineData ld) => _worksheet.Range[ld.MainTablePosition].Row;
         private int GetLineColumn(LineData ld) => _worksheet.Range[ld.MainTablePosition].Column;
-        private int GetLineColumnIndex(LineData ld) => _worksheet.Range[ld.MainTablePosition].Column;
     }
 }

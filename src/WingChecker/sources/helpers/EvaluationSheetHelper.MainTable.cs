@@ -81,7 +81,6 @@ namespace WingChecker.sources.helpers
 
                             LineData lineLeftSide = leftSide.ElementAt(j);
                             lineLeftSide.LengthDeviation = (Double) lineLeftSide.MeasuredLength - lineLeftSide.ExpectedLength - offset;
-                            currentShiftedRow = currentShiftedRow;
                             currentShiftedColumn = EvaluationHotFields.mainTableMiddleColumn - i - 1;
                             _worksheet.Cells[currentShiftedRow, currentShiftedColumn].Value = lineLeftSide.LengthDeviation;
                             _worksheet.Cells[currentShiftedRow, currentShiftedColumn].HorizontalAlignment = XlHAlign.xlHAlignCenter;
@@ -118,7 +117,6 @@ namespace WingChecker.sources.helpers
 
                             LineData lineLeftSide = leftSide.ElementAt(j);
                             lineLeftSide.LengthDeviation = (Double) lineLeftSide.MeasuredLength - lineLeftSide.ExpectedLength - offset;
-                            currentShiftedRow = currentShiftedRow;
                             currentShiftedColumn = EvaluationHotFields.mainTableMiddleColumn - i - 1;
                             _worksheet.Cells[currentShiftedRow, currentShiftedColumn].Value = lineLeftSide.LengthDeviation;
                             _worksheet.Cells[currentShiftedRow, currentShiftedColumn].HorizontalAlignment = XlHAlign.xlHAlignCenter;
