@@ -149,7 +149,7 @@ namespace WingChecker
             if (pass)
             {
                 // Getting the name of the wing
-                _wingName = _measuringWorksheet.Range["A1"].Value;
+                _wingName = _measuringWorksheet.Range[MeasuringHotFields.wingNamePosition].Value;
                 _log.Info($"Wing name found: '{_wingName}'.");
 
                 _evaluationSheetHelper = new EvaluationSheetHelper(_evaluationWorksheet, _wingName, _lineplanLoader.GetLines());

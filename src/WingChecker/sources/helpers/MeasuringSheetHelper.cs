@@ -122,8 +122,8 @@ namespace WingChecker.sources.helpers
         {
             _log.Info("Locking cells on 'Measuring' sheet.");
 
-            _worksheet.Range["B1"].EntireColumn.Locked = false;
-            _worksheet.Range["B1"].Locked = true;
+            _laserLengthHeaderRange.EntireColumn.Locked = false;
+            _laserLengthHeaderRange.Locked = true;
 
             _worksheet.Protect(Constants.WorkbookProtectionPassword);
         }
