@@ -19,13 +19,13 @@ namespace WingChecker.sources.helpers
 		private void AddMainEvaluationTableLegend()
 		{
 			_log.Info("Adding line level color legend.");
-			var firstNameCell = _worksheet.Range[EvaluationHotFields.lastHeaderPosition].Column - 2;
-			var secondaryTableTitle = SheetHelper.GetExcelColumnName(firstNameCell) + (_worksheet.Range[EvaluationHotFields.firstMainTableCell].Row + 2);
+			var firstNameColumn = _worksheet.Range[EvaluationHotFields.lastHeaderPosition].Column - 2;
+			var secondaryTableTitle = SheetHelper.GetExcelColumnName(firstNameColumn) + (_worksheet.Range[EvaluationHotFields.firstMainTableCell].Row + 2);
 			var backCell = _worksheet.Range[secondaryTableTitle];
 			// Add secondary table title and format it over two cells.
-			var r1c3 = SheetHelper.GetShiftedRangeName(secondaryTableTitle, _worksheet, 0, 1);
-			_formattingHelper.FormatRange(_worksheet, secondaryTableTitle, r1c3, true, true);
-			_worksheet.Range[secondaryTableTitle + ":" + r1c3].Borders[XlBordersIndex.xlEdgeBottom].Weight = Constants.ThinBorder;
+			var secondaryTableTitleEnd = SheetHelper.GetShiftedRangeName(secondaryTableTitle, _worksheet, 0, 1);
+			_formattingHelper.FormatRange(_worksheet, secondaryTableTitle, secondaryTableTitleEnd, true, true);
+			_worksheet.Range[secondaryTableTitle + ":" + secondaryTableTitleEnd].Borders[XlBordersIndex.xlEdgeBottom].Weight = Constants.ThinBorder;
 			_worksheet.Range[secondaryTableTitle].Value = "Legend";
 
 			var colorLegendLevelValues = (LineLevel[]) Enum.GetValues(typeof(LineLevel));
