@@ -23,8 +23,7 @@ namespace WingChecker.sources.helpers
             // basic styling
             _log.Debug("Adding basic styling.");
             Int32 lineLevelsCount = _lines.Select(t => t.LineLevel).Distinct().Count();
-            String lastMainTableColumn = EvaluationHotFields.lastHeaderPosition.GetShiftedRange(_worksheet, 5 + lineLevelsCount).GetRangeName();
-            _evaluationHotFields.lastMainTableCellPosition = lastMainTableColumn;
+            _evaluationHotFields.lastMainTableCellPosition = EvaluationHotFields.lastHeaderPosition.GetShiftedRange(_worksheet, 5 + lineLevelsCount).GetRangeName();
             _worksheet.Range[EvaluationHotFields.firstMainTableCell + ":" + _evaluationHotFields.lastMainTableCellPosition]
                           .Interior.Color = XlRgbColor.rgbWhite;
             var rightBeforeVerticalBorder = _worksheet.Range[EvaluationHotFields.lastHeaderPosition].Column.GetExcelColumnName() +
